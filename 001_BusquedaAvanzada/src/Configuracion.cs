@@ -20,10 +20,8 @@ namespace Busqueda_Avanzada
 			
 			try
 			{
-				string pf = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+				string pf = SpecialFolder.ProgramFilesx86();
 
-				// Existence is checked under the x86 program folder but the path passed uses
-				// ProgramFiles, which can differ on 64-bit Windows.
 				if (File.Exists(Path.Combine(SpecialFolder.ProgramFilesx86(), @"Alpha 2000\dataaccessconfigContable.INI")))
 					dNet.setRutaDAC(pf + @"\Alpha 2000\dataaccessconfigContable.ini");
 				else
