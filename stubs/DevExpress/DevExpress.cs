@@ -7,11 +7,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.Utils;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.Utils
@@ -159,12 +159,12 @@ namespace DevExpress.XtraGrid.Columns
     /// </summary>
     public class GridColumn
     {
+        private int maxWidth;
+
         internal GridColumn(DataGridViewColumn column)
         {
             Column = column;
         }
-
-        private int maxWidth;
 
         internal DataGridViewColumn Column { get; }
         public string Caption { get { return Column.HeaderText; } set { Column.HeaderText = value; } }
