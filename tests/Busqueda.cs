@@ -20,14 +20,12 @@ namespace Busqueda_Avanzada
         public static readonly string ProgramFiles = Path.Combine(Path.GetTempPath(), "busqueda-pf");
 
         /// <summary>
-        /// Writes the name/value pairs into a new settings section after an empty Key and Carpeta and
-        /// shows the form. A message box is closed after five seconds, so no test hangs on it.
+        /// Writes the name/value pairs into a new settings section and shows the form. A message box
+        /// is closed after five seconds, so no test hangs on it.
         /// </summary>
         public static Form1 Abrir(params string[] settings)
         {
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\VB and VBA Program Settings\Sistema_Contable\Busqueda", false);
-            Registro.SaveSetting("Sistema_Contable", "Busqueda", "Key", "");
-            Registro.SaveSetting("Sistema_Contable", "Busqueda", "Carpeta", "");
             for (int i = 0; i < settings.Length; i += 2)
                 Registro.SaveSetting("Sistema_Contable", "Busqueda", settings[i], settings[i + 1]);
             Timer vigia = new Timer { Interval = 5000 };

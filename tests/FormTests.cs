@@ -27,14 +27,5 @@ namespace Busqueda_Avanzada
                 Assert.False(Busqueda.View(form).OptionsView.ShowAutoFilterRow);
             }
         }
-
-        [Fact]
-        public void SectionWithoutEntidadClosesTheWindow()
-        {
-            using (Form1 form = Busqueda.Abrir("CS", Busqueda.Servidor + "bav_contable"))
-            {
-                Assert.True(form.IsDisposed);
-            }
-        }
     }
 }

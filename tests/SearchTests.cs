@@ -36,6 +36,8 @@ namespace Busqueda_Avanzada
                 Busqueda.Aceptar(form, "DESPACHO", "24001IC04000001A");
             }
             Assert.Equal("24001IC04000001A", Busqueda.Setting("Key"));
+            using (Form1 form = Busqueda.Abrir("Entidad", "despachos", "CS", Historial))
+                Assert.Equal(3, Busqueda.Filas(form, "DESPACHO").Count);
         }
 
         [Fact]

@@ -168,7 +168,7 @@ namespace Busqueda_Avanzada
       if (Configuracion.Connection == "")
         MessageBox.Show("Error en la Cadena de Conexion, Entidad CONTABLE");
       this.entidad = Registro.GetSetting("Sistema_Contable", "Busqueda", "Entidad", "");
-      // With no Entidad the form closes before any grid is filled.
+      // A missing Entidad reads as empty, which no search below matches.
       if (this.entidad == null)
       {
         this.Close();
@@ -176,8 +176,8 @@ namespace Busqueda_Avanzada
       else
       {
         string setting2 = Registro.GetSetting("Sistema_Contable", "Busqueda", "Autofiltro", "");
-        // A missing Autofiltro turns the filter row on. Only the exact text "True", as written by
-        // chkAutoFiltros_CheckedChanged, counts as on.
+        // A missing Autofiltro reads as empty and leaves the filter row off. Only the exact text
+        // "True", as written by chkAutoFiltros_CheckedChanged, counts as on.
         if (setting2 == null)
           this.chkAutoFiltros.Checked = true;
         else if (setting2 == "True")

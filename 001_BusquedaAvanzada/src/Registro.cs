@@ -12,8 +12,8 @@ namespace Busqueda_Avanzada
         {
 			Microsoft.Win32.RegistryKey hkcu = Microsoft.Win32.Registry.CurrentUser;
 			Microsoft.Win32.RegistryKey aKey = hkcu.CreateSubKey(@"Software\VB and VBA Program Settings\" + appName + @"\" + section);
-			// The opened key is never disposed here.
 			aKey.SetValue(key, setting);
+			aKey.Close();
         }
         public static string GetSetting(string appName, string section, string key, string sDefault)
         {
@@ -21,9 +21,11 @@ namespace Busqueda_Avanzada
 		
 			Microsoft.Win32.RegistryKey aKey = hkcu.OpenSubKey(@"Software\VB and VBA Program Settings\" + appName + @"\" + section);
 			string setting = sDefault;
-			// A present section with a missing value yields null, not sDefault.
 			if (aKey != null)
-				setting = (string)aKey.GetValue(key);
+			{
+				setting = (string)aKey.GetValue(key, sDefault);
+				aKey.Close();
+			}
             return setting;
         }
     }
