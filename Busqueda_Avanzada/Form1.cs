@@ -161,10 +161,10 @@ namespace Busqueda_Avanzada
     {
       // A missing connection setting becomes an empty string. The load then goes on after the
       // message, so the queries below run against whatever Conectar set up.
-      string setting1 = Registro.GetSetting("Sistema_Contable", "Busqueda", "CS", "");
-      if (setting1 == null)
-        setting1 = string.Empty;
-      Configuracion.Conectar("CONTABLE", setting1);
+      string cs = Registro.GetSetting("Sistema_Contable", "Busqueda", "CS", "");
+      if (cs == null)
+        cs = string.Empty;
+      Configuracion.Conectar("CONTABLE", cs);
       if (Configuracion.Connection == "")
         MessageBox.Show("Error en la Cadena de Conexion, Entidad CONTABLE");
       this.entidad = Registro.GetSetting("Sistema_Contable", "Busqueda", "Entidad", "");
@@ -175,37 +175,37 @@ namespace Busqueda_Avanzada
       }
       else
       {
-        string setting2 = Registro.GetSetting("Sistema_Contable", "Busqueda", "Autofiltro", "");
+        string autofiltro = Registro.GetSetting("Sistema_Contable", "Busqueda", "Autofiltro", "");
         // A missing Autofiltro reads as empty and leaves the filter row off. Only the exact text
         // "True", as written by chkAutoFiltros_CheckedChanged, counts as on.
-        if (setting2 == null)
+        if (autofiltro == null)
           this.chkAutoFiltros.Checked = true;
-        else if (setting2 == "True")
+        else if (autofiltro == "True")
           this.chkAutoFiltros.Checked = true;
         else
           this.chkAutoFiltros.Checked = false;
         // Key and Carpeta are read before they are cleared. Key is also the output slot, so it
         // stays empty unless Seleccionar writes it. A stale Carpeta cannot filter a later search.
         // Empresa is not cleared.
-        string setting3 = Registro.GetSetting("Sistema_Contable", "Busqueda", "Key", "");
-        string setting4 = Registro.GetSetting("Sistema_Contable", "Busqueda", "Carpeta", "");
-        string setting5 = Registro.GetSetting("Sistema_Contable", "Busqueda", "Empresa", "");
+        string key = Registro.GetSetting("Sistema_Contable", "Busqueda", "Key", "");
+        string carpeta = Registro.GetSetting("Sistema_Contable", "Busqueda", "Carpeta", "");
+        string empresa = Registro.GetSetting("Sistema_Contable", "Busqueda", "Empresa", "");
         Registro.SaveSetting("Sistema_Contable", "Busqueda", "Key", "");
         Registro.SaveSetting("Sistema_Contable", "Busqueda", "Carpeta", "");
         // Setting Checked above only raises CheckedChanged when the value changes, so the filter
         // row is set here as well.
         this.gridView1.OptionsView.ShowAutoFilterRow = this.chkAutoFiltros.Checked;
         this.lblEntidad.Text = this.entidad;
-        string str1;
+        string entidadMinusculas;
         // The entity name is matched case-insensitively. An unrecognised name leaves the grid
         // empty with the form open.
-        if ((str1 = this.entidad.ToString().ToLower()) != null)
+        if ((entidadMinusculas = this.entidad.ToString().ToLower()) != null)
         {
-          if (!(str1 == "clientes"))
+          if (!(entidadMinusculas == "clientes"))
           {
-            if (!(str1 == "proveedores"))
+            if (!(entidadMinusculas == "proveedores"))
             {
-              if (str1 == "despachos")
+              if (entidadMinusculas == "despachos")
               {
                 List<INFO_DESPACHOS> list = INFO_DESPACHOSDA.selectAll();
                 if (list == null)
@@ -233,19 +233,19 @@ namespace Busqueda_Avanzada
                   this.gridView1.Columns["FECHA_OFICIALIZACION"].Caption = "FECHA";
                   this.gridView1.Columns["FECHA_OFICIALIZACION"].MaxWidth = 70;
                   // The folder filter applies only when Carpeta was passed in.
-                  if (!(setting4 != string.Empty))
+                  if (!(carpeta != string.Empty))
                     return;
                   // Single quotes are doubled for the filter string, so O'BRIEN becomes
                   // 'O''BRIEN'.
-                  ViewColumnFilterInfo filter = new ViewColumnFilterInfo(this.gridView1.Columns["IDENTIFICADOR_PROPIO"], new ColumnFilterInfo("[IDENTIFICADOR_PROPIO] = '" + setting4.Replace("'", "''") + "'"));
+                  ViewColumnFilterInfo filter = new ViewColumnFilterInfo(this.gridView1.Columns["IDENTIFICADOR_PROPIO"], new ColumnFilterInfo("[IDENTIFICADOR_PROPIO] = '" + carpeta.Replace("'", "''") + "'"));
                   this.gridView1.ActiveFilter.Add(filter);
                   return;
                 }
               }
-              else if (str1 == "despacho_liquidaciones")
+              else if (entidadMinusculas == "despacho_liquidaciones")
               {
                 // The Key read above is used here as the dispatch number whose charges are listed.
-                List<Busqueda_Avanzada.Despacho_Liquidaciones> list = Busqueda_Avanzada.Despacho_LiquidacionesDA.selectAll(setting3);
+                List<Busqueda_Avanzada.Despacho_Liquidaciones> list = Busqueda_Avanzada.Despacho_LiquidacionesDA.selectAll(key);
                 if (list == null)
                 {
                   MessageBox.Show("Error cargando Despacho Liquidaciones");
@@ -268,13 +268,13 @@ namespace Busqueda_Avanzada
                 this.cmdAceptar.Visible = false;
                 return;
               }
-              else if (str1 == "carpetas")
+              else if (entidadMinusculas == "carpetas")
               {
                 // Folders and accounts need a numeric Empresa. Otherwise the grid stays empty.
                 // Convert.ToInt16 throws for values outside -32768..32767.
-                if (!Validation.isValidNumeric(setting5))
+                if (!Validation.isValidNumeric(empresa))
                   return;
-                int idempresa = Convert.ToInt16(setting5);
+                int idempresa = Convert.ToInt16(empresa);
                 int iagente = 0;
                 int? nullable = new int?();
                 DataTable carpetas = DatosPersonalizadosDA.getCarpetas(idempresa, iagente, nullable);
@@ -283,9 +283,9 @@ namespace Busqueda_Avanzada
               }
               else
               {
-                if (!(str1 == "cuentas") || !Validation.isValidNumeric(setting5))
+                if (!(entidadMinusculas == "cuentas") || !Validation.isValidNumeric(empresa))
                   return;
-                List<Cuentas> cuentasBuscadorArbol = CuentasDA.Cuentas_Buscador_Arbol(Convert.ToInt16(setting5), 0);
+                List<Cuentas> cuentasBuscadorArbol = CuentasDA.Cuentas_Buscador_Arbol(Convert.ToInt16(empresa), 0);
                 if (cuentasBuscadorArbol == null)
                 {
                   MessageBox.Show("Error cargando Despacho Liquidaciones");
