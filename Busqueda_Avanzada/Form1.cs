@@ -60,13 +60,13 @@ namespace Busqueda_Avanzada
       ((ISupportInitialize) this.treeList1).BeginInit();
       this.SuspendLayout();
       this.gridControl1.Location = new System.Drawing.Point(0, 33);
-      this.gridControl1.MainView = (BaseView) this.gridView1;
+      this.gridControl1.MainView = this.gridView1;
       this.gridControl1.Name = "gridControl1";
       this.gridControl1.Size = new System.Drawing.Size(853, 455);
       this.gridControl1.TabIndex = 0;
-      this.gridControl1.ViewCollection.AddRange(new BaseView[1]
+      this.gridControl1.ViewCollection.AddRange(new BaseView[]
       {
-        (BaseView) this.gridView1
+        this.gridView1
       });
       this.gridControl1.ProcessGridKey += new KeyEventHandler(this.gridControl1_ProcessGridKey);
       this.gridView1.GridControl = this.gridControl1;
@@ -128,13 +128,13 @@ namespace Busqueda_Avanzada
       this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
       this.AutoScaleMode = AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(853, 491);
-      this.Controls.Add((Control) this.treeView1);
-      this.Controls.Add((Control) this.treeList1);
-      this.Controls.Add((Control) this.lblEntidad);
-      this.Controls.Add((Control) this.chkAutoFiltros);
-      this.Controls.Add((Control) this.textEdit1);
-      this.Controls.Add((Control) this.cmdAceptar);
-      this.Controls.Add((Control) this.gridControl1);
+      this.Controls.Add(this.treeView1);
+      this.Controls.Add(this.treeList1);
+      this.Controls.Add(this.lblEntidad);
+      this.Controls.Add(this.chkAutoFiltros);
+      this.Controls.Add(this.textEdit1);
+      this.Controls.Add(this.cmdAceptar);
+      this.Controls.Add(this.gridControl1);
       this.Icon = (System.Drawing.Icon) resources.GetObject("$this.Icon");
       this.MaximizeBox = false;
       this.MinimizeBox = false;
@@ -199,11 +199,11 @@ namespace Busqueda_Avanzada
         string entidadMinusculas;
         // The entity name is matched case-insensitively. An unrecognised name leaves the grid
         // empty with the form open.
-        if ((entidadMinusculas = this.entidad.ToString().ToLower()) != null)
+        if ((entidadMinusculas = this.entidad.ToLower()) != null)
         {
-          if (!(entidadMinusculas == "clientes"))
+          if (entidadMinusculas != "clientes")
           {
-            if (!(entidadMinusculas == "proveedores"))
+            if (entidadMinusculas != "proveedores")
             {
               if (entidadMinusculas == "despachos")
               {
@@ -215,7 +215,7 @@ namespace Busqueda_Avanzada
                 }
                 else
                 {
-                  this.gridControl1.DataSource = (object) list;
+                  this.gridControl1.DataSource = list;
                   this.gridView1.GridControl = this.gridControl1;
                   this.gridView1.Columns["DESPACHO"].MinWidth = 120;
                   this.gridView1.Columns["DESTINACION"].Caption = "DEST";
@@ -233,7 +233,7 @@ namespace Busqueda_Avanzada
                   this.gridView1.Columns["FECHA_OFICIALIZACION"].Caption = "FECHA";
                   this.gridView1.Columns["FECHA_OFICIALIZACION"].MaxWidth = 70;
                   // The folder filter applies only when Carpeta was passed in.
-                  if (!(carpeta != string.Empty))
+                  if (carpeta == string.Empty)
                     return;
                   // Single quotes are doubled for the filter string, so O'BRIEN becomes
                   // 'O''BRIEN'.
@@ -245,14 +245,14 @@ namespace Busqueda_Avanzada
               else if (entidadMinusculas == "despacho_liquidaciones")
               {
                 // The Key read above is used here as the dispatch number whose charges are listed.
-                List<Busqueda_Avanzada.Despacho_Liquidaciones> list = Busqueda_Avanzada.Despacho_LiquidacionesDA.selectAll(key);
+                List<Despacho_Liquidaciones> list = Despacho_LiquidacionesDA.selectAll(key);
                 if (list == null)
                 {
                   MessageBox.Show("Error cargando Despacho Liquidaciones");
                   this.Close();
                   return;
                 }
-                this.gridControl1.DataSource = (object) list;
+                this.gridControl1.DataSource = list;
                 this.gridView1.GridControl = this.gridControl1;
                 this.gridView1.Columns["NRO_LINEA"].Visible = false;
                 this.gridView1.Columns["LTAXABR"].Caption = "CONCEPTO";
@@ -276,14 +276,13 @@ namespace Busqueda_Avanzada
                   return;
                 int idempresa = Convert.ToInt16(empresa);
                 int iagente = 0;
-                int? nullable = new int?();
-                DataTable carpetas = DatosPersonalizadosDA.getCarpetas(idempresa, iagente, nullable);
+                DataTable carpetas = DatosPersonalizadosDA.getCarpetas(idempresa, iagente, null);
                 this.LlenarDatosCarpeta(carpetas);
                 return;
               }
               else
               {
-                if (!(entidadMinusculas == "cuentas") || !Validation.isValidNumeric(empresa))
+                if (entidadMinusculas != "cuentas" || !Validation.isValidNumeric(empresa))
                   return;
                 List<Cuentas> cuentasBuscadorArbol = CuentasDA.Cuentas_Buscador_Arbol(Convert.ToInt16(empresa), 0);
                 if (cuentasBuscadorArbol == null)
@@ -306,7 +305,7 @@ namespace Busqueda_Avanzada
                 this.Close();
                 return;
               }
-              this.gridControl1.DataSource = (object) agentesBusquedaList;
+              this.gridControl1.DataSource = agentesBusquedaList;
               this.gridView1.GridControl = this.gridControl1;
               this.gridView1.Columns["Generadorid"].Visible = false;
               return;
@@ -321,7 +320,7 @@ namespace Busqueda_Avanzada
               this.Close();
               return;
             }
-            this.gridControl1.DataSource = (object) agentesBusquedaList;
+            this.gridControl1.DataSource = agentesBusquedaList;
             this.gridView1.GridControl = this.gridControl1;
             this.gridView1.Columns["Generadorid"].Visible = false;
           }
@@ -331,7 +330,7 @@ namespace Busqueda_Avanzada
 
     private void LlenarDatosCuentas(List<Cuentas> listCuentas)
     {
-      this.gridControl1.DataSource = (object) listCuentas;
+      this.gridControl1.DataSource = listCuentas;
       this.gridView1.GridControl = this.gridControl1;
       this.gridControl1.Refresh();
       this.gridView1.Columns["Generadorid"].Visible = false;
@@ -343,7 +342,7 @@ namespace Busqueda_Avanzada
     /// </summary>
     private void LlenarDatosCarpeta(DataTable dt)
     {
-      this.gridControl1.DataSource = (object) dt;
+      this.gridControl1.DataSource = dt;
       this.gridView1.GridControl = this.gridControl1;
       this.gridControl1.Refresh();
       this.gridView1.Columns["Cuit"].Visible = false;
@@ -357,15 +356,15 @@ namespace Busqueda_Avanzada
       // Estado is drawn with an image editor over imageCollection1. Adding it to RepositoryItems
       // lets the grid own and dispose it.
       RepositoryItemImageEdit repositoryItemImageEdit = new RepositoryItemImageEdit();
-      ((RepositoryItemBlobBaseEdit) repositoryItemImageEdit).Images = (object) this.imageCollection1;
+      ((RepositoryItemBlobBaseEdit) repositoryItemImageEdit).Images = this.imageCollection1;
       repositoryItemImageEdit.AutoHeight = false;
       repositoryItemImageEdit.Buttons.AddRange(new EditorButton[1]
       {
         new EditorButton(ButtonPredefines.Combo)
       });
       repositoryItemImageEdit.Name = "repositoryItemImageEdit1";
-      this.gridControl1.RepositoryItems.Add((RepositoryItem) repositoryItemImageEdit);
-      this.gridView1.Columns["Estado"].ColumnEdit = (RepositoryItem) repositoryItemImageEdit;
+      this.gridControl1.RepositoryItems.Add(repositoryItemImageEdit);
+      this.gridView1.Columns["Estado"].ColumnEdit = repositoryItemImageEdit;
     }
 
     private void chkAutoFiltros_CheckedChanged(object sender, EventArgs e)
@@ -389,7 +388,7 @@ namespace Busqueda_Avanzada
     private void Seleccionar()
     {
       string str;
-      switch (this.entidad.ToString().ToLower())
+      switch (this.entidad.ToLower())
       {
         case "despachos":
           str = this.ValorFilaActual("DESPACHO");
